@@ -48,6 +48,12 @@ public class WeaponHit : MonoBehaviour
 		if(CollisionObject.GetComponent<PlayerHealth>() && transform.root.gameObject.GetComponent<IsHittingScript>().isHitting && CanHit)
 		{
 			CollisionObject.GetComponent<PlayerHealth>().TakeDamage (10);
+			CanHit = false;
+			StartCoroutine(HittingWait());
+			if (CollisionObject.GetComponent<Animator>())
+				CollisionObject.GetComponent<Animator>().SetBool ("GettingHit", true);
+			StartCoroutine(StopHit(CollisionObject.gameObject));
+			GettingHitEffect(CollisionObject);
 			// The exact comparison to 0 means this only fires if health stops at exactly zero.
 			if(CollisionObject.GetComponent<PlayerHealth>().CurrentHealth == 0)
 			{

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class IsHittingScript : MonoBehaviour {
+
+    public bool isHitting;
+}

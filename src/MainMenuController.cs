@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MainMenuController : MonoBehaviour {
+
+    void Start () {
+        AndroidPermissionsUsage.Instance.InitiatePermissionsUsage();
+    }
+}

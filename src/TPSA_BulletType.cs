@@ -1,0 +1,3 @@
+public class TPSA_BulletType {
+    public enum Type { }
+}

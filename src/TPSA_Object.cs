@@ -1,0 +1,3 @@
+public class TPSA_Object {
+    public enum Type { }
+}

@@ -1,0 +1,3 @@
+public class TPSA_PickPosition {
+    public enum Position { }
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class TPSA_PlayerCamera : MonoBehaviour {
+
+    public bool CanControll = true;
+}

@@ -1,0 +1,2 @@
+// Stand-in for Firebase Analytics: BombPlant imports the namespace and calls nothing in it.
+namespace Firebase.Analytics { }
