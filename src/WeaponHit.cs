@@ -47,7 +47,7 @@ public class WeaponHit : MonoBehaviour
 		// set.
 		if(CollisionObject.GetComponent<PlayerHealth>() && transform.root.gameObject.GetComponent<IsHittingScript>().isHitting && CanHit)
 		{
-			CollisionObject.GetComponent<PlayerHealth>().TakeDamage (10);
+			CollisionObject.GetComponent<PlayerHealth>().TakeDamage (healthDecValue);
 			CanHit = false;
 			StartCoroutine(HittingWait());
 			if (CollisionObject.GetComponent<Animator>())

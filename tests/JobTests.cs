@@ -57,6 +57,10 @@ public class JobTests
 		GameObject player = Player();
 		GameObject enemy = Enemy(player);
 		IsHittingScript hitting = enemy.GetComponent<IsHittingScript>();
+		// A paused game counts no cooldown.
+		Time.timeScale = 0;
+		Engine.Play(4);
+		Time.timeScale = 1;
 		Engine.Play(1.2f);
 		Assert.Equal(player.transform.position, enemy.transform.position);
 		Assert.InRange(1.2f + PlayUntil(() => hitting.isHitting, 4), 2f, 4.05f);
@@ -130,7 +134,7 @@ public class JobTests
 		enemy.AddComponent<AIEnemyHit>();
 		GameObject sword = new GameObject("Sword");
 		sword.transform.SetParent(enemy.transform);
-		sword.AddComponent<WeaponHit>();
+		sword.AddComponent<WeaponHit>().hasBat = true;
 		AssignPArticleList list = new GameObject("ParticleList").AddComponent<AssignPArticleList>();
 		list.particlesList = new GameObject[9];
 		for (int i = 0; i < 9; i++)
@@ -147,7 +151,7 @@ public class JobTests
 		Assert.False(list.HitSound.isPlaying);
 
 		sword.SendMessage("OnTriggerEnter", body);
-		Assert.Equal(90, health.CurrentHealth);
+		Assert.Equal(80, health.CurrentHealth);
 		Assert.Equal(new Vector3(3, 2, 0), GameObject.Find("Spark(Clone)").transform.position);
 		Assert.Equal(new Vector3(3, 2, 0), GameObject.Find("Blood(Clone)").transform.position);
 		Assert.True(list.HitSound.isPlaying);
@@ -155,10 +159,10 @@ public class JobTests
 		Engine.Play(0.7f);
 		Assert.False(player.GetComponent<Animator>().GetBool("GettingHit"));
 		sword.SendMessage("OnTriggerEnter", body);
-		Assert.Equal(90, health.CurrentHealth);
+		Assert.Equal(80, health.CurrentHealth);
 
 		Engine.Play(0.1f);
-		health.CurrentHealth = 10;
+		health.CurrentHealth = 20;
 		sword.SendMessage("OnTriggerEnter", body);
 		Assert.True(health.Herodie);
 		Assert.True(player.GetComponent<Animator>().GetBool("PersonDead"));
