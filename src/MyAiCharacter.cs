@@ -4,7 +4,7 @@ using System.Collections;
 using UnityStandardAssets.Characters.ThirdPerson;
 
 public class MyAiCharacter : MonoBehaviour {
-	public UnityEngine.Transform target;
+	public Transform target;
 	public NavMeshAgent agent { get; private set; }
 	public ThirdPersonCharacter character { get; private set; }
 	// Use this for initialization
@@ -13,7 +13,7 @@ public class MyAiCharacter : MonoBehaviour {
 		
 		agent = GetComponentInChildren<NavMeshAgent>();
 		character = GetComponent<ThirdPersonCharacter>();
-		target = GameObject.FindGameObjectWithTag("MyPlayer").gameObject.transform;
+		target = GameObject.FindGameObjectWithTag("MyPlayer").transform;
 		
 		// The agent moves the body, but turning is left to the character's Move.
 		agent.updateRotation = false;

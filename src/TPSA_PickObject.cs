@@ -22,7 +22,7 @@ public class TPSA_PickObject : MonoBehaviour
 	void Start()
 	{
         // Throws unless the scene contains a MyGameManager.
-        GM = FindObjectOfType<MyGameManager>().GetComponent<MyGameManager>();
+        GM = FindObjectOfType<MyGameManager>();
 
     }
 	

@@ -82,10 +82,10 @@ public class WeaponHit : MonoBehaviour
 		Vector3 v= new Vector3(col.transform.position.x, col.transform.position.y+2, col.transform.position.z);
 		// Random.Range with ints excludes the upper bound, so this picks index 0 to 8 and
 		// particlesList needs at least 9 entries.
-		GameObject tempParticle = _particleList.GetComponent<AssignPArticleList>().particlesList[Random.Range(0,9)].gameObject;
+		GameObject tempParticle = _particleList.GetComponent<AssignPArticleList>().particlesList[Random.Range(0,9)];
 		GameObject tempBlood    = _particleList.GetComponent<AssignPArticleList>().bloodParticle;
-		GameObject particleEffect1 = (GameObject)Instantiate(tempParticle,v,col.transform.rotation);
-		GameObject particleEffect2 = (GameObject)Instantiate(tempBlood,v,col.transform.rotation);
+		GameObject particleEffect1 = Instantiate(tempParticle,v,col.transform.rotation);
+		GameObject particleEffect2 = Instantiate(tempBlood,v,col.transform.rotation);
 		// Picks index 0 to 2, so soundList needs at least 3 clips.
 		_particleList.GetComponent<AssignPArticleList>().HitSound.clip = _particleList.GetComponent<AssignPArticleList>().soundList[Random.Range(0,3)];
 		_particleList.GetComponent<AssignPArticleList>().HitSound.Play();
