@@ -50,16 +50,16 @@ public class BombPlant : MonoBehaviour {
             }
             // The cast truncates, so 9.7 left gives 9 % 60 = 9 and 9 / 60 = 0. The label shows
             // whole seconds.
-            int minutes1 = ((int)Level_clockTime % 60);             //Regulate the clock
-            int seconds1 = ((int)Level_clockTime / 60);
+            int seconds = ((int)Level_clockTime % 60);             //Regulate the clock
+            int minutes = ((int)Level_clockTime / 60);
 
-            if (seconds1 == 0 && minutes1 == 0)
+            if (minutes == 0 && seconds == 0)
             {
                 print("Bomb has been blasted!");
 
             }
 
-            BombTimer.text = minutes1.ToString("00");
+            BombTimer.text = seconds.ToString("00");
         }
     }
 
