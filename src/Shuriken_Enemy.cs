@@ -10,7 +10,7 @@ public class Shuriken_Enemy : MonoBehaviour {
 		
 	}
 	
-	IEnumerator ThrowShurkn(){
+	IEnumerator ThrowShuriken(){
 		yield return new WaitForSeconds(0.5f);
 		Instantiate(Shuriken, Origin.position, Origin.rotation);
 	}
@@ -19,6 +19,6 @@ public class Shuriken_Enemy : MonoBehaviour {
 	/// Each call throws one star after half a second; repeated calls overlap.
 	/// </summary>
 	public void ThrowShuriken1(){
-		StartCoroutine(ThrowShurkn());
+		StartCoroutine(ThrowShuriken());
 	}
 }
